@@ -80,7 +80,7 @@ public class AnimalSelection : MonoBehaviour
             carone.transform.position = Vector3.Lerp(carone.transform.position, inside, Time.deltaTime * speed);
             secondcar.transform.position = Vector3.Lerp(secondcar.transform.position, outsideright, Time.deltaTime * speed);
             carthree.transform.position = Vector3.Lerp(carthree.transform.position, outsideright, Time.deltaTime * speed);
-            carfour.transform.position = Vector3.Lerp(carfour.transform.position, outsideright, Time.deltaTime);
+            carfour.transform.position = Vector3.Lerp(carfour.transform.position, outsideright, Time.deltaTime * speed);
         }
         if (StaticVariables.CarId == 2)
         {
@@ -90,7 +90,7 @@ public class AnimalSelection : MonoBehaviour
             secondcar.transform.position = Vector3.Lerp(secondcar.transform.position, insidetwo, Time.deltaTime * speed);
             carone.transform.position = Vector3.Lerp(carone.transform.position, outsideleft, Time.deltaTime * speed);
             carthree.transform.position = Vector3.Lerp(carthree.transform.position, outsideright, Time.deltaTime * speed);
-            carfour.transform.position = Vector3.Lerp(carfour.transform.position, outsideright, Time.deltaTime);
+            carfour.transform.position = Vector3.Lerp(carfour.transform.position, outsideright, Time.deltaTime * speed);
         }
         if (StaticVariables.CarId == 3)
         {

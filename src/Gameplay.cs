@@ -52,8 +52,8 @@ public class Gameplay : MonoBehaviour {
 			timeLeft -= Time.deltaTime;
 			if (timeLeft <= 0f) {
 				print ("one");
+				StaticVariables.one = true;
 			}
-			StaticVariables.one = true;
 		}
 	}
 	void OnTriggerExit (Collider other) {

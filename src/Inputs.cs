@@ -42,12 +42,12 @@ public class Inputs
 			this.direction = -1;
 		}
 
-		if (Input.GetKey(KeyCode.Q))
+		if (Input.GetKeyDown(KeyCode.Q))
 		{
 			controller.awd = !controller.awd;
 		}
 
-		if (Input.GetKey(KeyCode.E))
+		if (Input.GetKeyDown(KeyCode.E))
 		{
 			controller.abs = !controller.abs;
 		}

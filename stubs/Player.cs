@@ -98,10 +98,10 @@ public static class Player
 		if (Enum.GetNames(typeof(KeyCode)).Contains(name))
 		{
 			KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), name);
-			if (down)
-				Input.held.Add(key);
-			else
+			if (!down)
 				Input.held.Remove(key);
+			else if (Input.held.Add(key))
+				Input.down.Add(key);
 		}
 		else
 		{
@@ -288,6 +288,7 @@ public static class Player
 			car.AddComponent<CarController>();
 			Gameplay gameplay = car.AddComponent<Gameplay>();
 			gameplay.objec = "one";
+			gameplay.timeLeft = 3;
 			gameplay._mainscript = main;
 			gameplay.parkingcarcam = parkingCamera;
 			gameplay.healthfilling = health;

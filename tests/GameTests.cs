@@ -243,8 +243,8 @@ public class GameTests
 	public void Parking_over_the_slot_for_three_seconds_wins_and_unlocks_the_next_level()
 	{
 		Level(1, 1);
-		Play("click OkButton", "drive Checkpoint1", "drive Checkpoint2", "drive Parking", "wait 2.8");
-		Assert.False(StaticVariables.four);
+		Play("click OkButton", "drive Checkpoint1", "drive Checkpoint2", "drive Parking", "drive Slot", "wait 2.8");
+		Assert.False(StaticVariables.one || StaticVariables.four);
 		Play("wait 0.3");
 		Assert.True(StaticVariables.one && StaticVariables.two && StaticVariables.three && StaticVariables.four);
 		Assert.True(GameObject.FindWithTag("Vehicle").GetComponent<Rigidbody>().isKinematic);

@@ -97,6 +97,7 @@ namespace UnityEngine
 				}
 			}
 			Each("LateUpdate");
+			Input.down.Clear();
 			if (pendingLevel < 0)
 				return false;
 			Load(pendingLevel);

@@ -76,6 +76,9 @@ namespace UnityEngine
 		/// <summary>The keys that the player holds down.</summary>
 		internal static readonly HashSet<KeyCode> held = new HashSet<KeyCode>();
 
+		/// <summary>The keys that went down since the last frame ended.</summary>
+		internal static readonly HashSet<KeyCode> down = new HashSet<KeyCode>();
+
 		/// <summary>The player has no joystick or arrow keys, so every axis rests at 0.</summary>
 		public static float GetAxis(string axisName)
 		{
@@ -85,6 +88,11 @@ namespace UnityEngine
 		public static bool GetKey(KeyCode key)
 		{
 			return held.Contains(key);
+		}
+
+		public static bool GetKeyDown(KeyCode key)
+		{
+			return down.Contains(key);
 		}
 	}
 
