@@ -19,7 +19,7 @@ public class AudioScript : MonoBehaviour
     AudioSource ElementGetSource;
     AudioSource DogSoundSource;
     AudioSource bgMusicAudioSource;
-    AudioSource PonySoundSource, WoodCollisionSource, snorSource2, snorSource4, eatingSource;
+    AudioSource PonySoundSource, WoodCollisionSource, kickGroundSource, lookAroundSource, eatingSource;
     AudioSource buttonClickSource, trotClipSource, walkSource, runSource, crashSource, singleWheenSource;
 
     // Use this for initialization
@@ -56,8 +56,8 @@ public class AudioScript : MonoBehaviour
         bgMusicAudioSource = getAudioSource(bgMusic, true, true, 0.5f);
         PonySoundSource = getAudioSource(PonySoundClip, false, false, 1);
         WoodCollisionSource = getAudioSource(WoodCollisionClip, false, false, 1);
-        snorSource2 = getAudioSource(kickGroundClip, false, false, 0.3f);
-        snorSource4 = getAudioSource(lookAroundClip, false, false, 1);
+        kickGroundSource = getAudioSource(kickGroundClip, false, false, 0.3f);
+        lookAroundSource = getAudioSource(lookAroundClip, false, false, 1);
         eatingSource = getAudioSource(eatingClip, false, false, 0.5f);
         trotClipSource = getAudioSource(trotClip, false, false, 0.1f);
         walkSource = getAudioSource(walkClip, false, false, 0.1f);
@@ -98,11 +98,11 @@ public class AudioScript : MonoBehaviour
             }
             else if (animation == 3)
             {
-                snorSource2.Play();
+                kickGroundSource.Play();
             }
             else if (animation == 4)
             {
-                snorSource4.Play();
+                lookAroundSource.Play();
             }
             else if (animation == 2)
             {
