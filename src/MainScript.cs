@@ -200,8 +200,7 @@ public class MainScript : MonoBehaviour {
 			targetTime -= Time.deltaTime;
 		}
 
-		string tempString = ToHourseMinutesSeconds(targetTime);
-		TimeText.text = tempString;
+		TimeText.text = ToTimerText(targetTime);
 		
 		// Clamping keeps the timer at zero, so the timeout check below keeps firing.
 		if(targetTime <= 0)
@@ -290,7 +289,7 @@ public class MainScript : MonoBehaviour {
 	/// Seconds are truncated and minutes are not capped. For example, 125.7 gives "02:05" and 6000
 	/// gives "100:00".
 	/// </summary>
-	string ToHourseMinutesSeconds(float seconds)
+	string ToTimerText(float seconds)
 	{
 		int tempSeconds = (int)(seconds) % 60;
 		int tempMinute = (int)(seconds) / 60;

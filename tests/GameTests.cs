@@ -213,7 +213,7 @@ public class GameTests
 	[InlineData(6000f, "100:00")]
 	public void The_timer_truncates_seconds_and_does_not_cap_minutes(float seconds, string text)
 	{
-		MethodInfo format = typeof(MainScript).GetMethod("ToHourseMinutesSeconds", BindingFlags.NonPublic | BindingFlags.Instance);
+		MethodInfo format = typeof(MainScript).GetMethod("ToTimerText", BindingFlags.NonPublic | BindingFlags.Instance);
 		Assert.Equal(text, format.Invoke(new MainScript(), new object[] { seconds }));
 	}
 
