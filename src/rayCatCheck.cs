@@ -14,9 +14,9 @@ public class rayCatCheck : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		// TransformDirection turns local down by the object's rotation, so the ray tilts with it.
-		Vector3 forward = transform.TransformDirection (Vector3.down);
-		Debug.DrawRay (transform.position,forward*5,Color.green);
-		if(Physics.Raycast( transform.position, forward, out objectHit, 5.0f)){
+		Vector3 down = transform.TransformDirection (Vector3.down);
+		Debug.DrawRay (transform.position,down*5,Color.green);
+		if(Physics.Raycast( transform.position, down, out objectHit, 5.0f)){
 
 			// Each timer counts down only while the ray hits TagDetect; at zero its flag is set
 			// again every frame.
